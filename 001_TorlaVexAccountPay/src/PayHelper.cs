@@ -100,7 +100,7 @@ namespace TorlaVex.AccountPay
                 //微软版本，单独的挽留界面
                 AppManager.Current.Payment.OpenCustomGoodsWindow(
                     typeof(VipCloseRetentionWindow),
-                    typeof(VipCloseRetentionViewModel),
+                    typeof(MicrosoftCloseRetainWindowModel),
                     owner: null,
                     windowSettings: null
                     );

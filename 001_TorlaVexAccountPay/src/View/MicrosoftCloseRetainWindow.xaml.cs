@@ -1,5 +1,4 @@
 using Torlavex.AppBase;
-using Torlavex.Common;
 using Torlavex.UI;
 using Torlavex.AppBase.Pay;
 using System.Windows;

@@ -1,6 +1,5 @@
 using System;
 using Torlavex.AppBase;
-using Torlavex.Common;
 using Torlavex.UI;
 using Torlavex.AppBase.Pay;
 using System.Windows;

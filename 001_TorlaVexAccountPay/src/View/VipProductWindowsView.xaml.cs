@@ -1,6 +1,4 @@
-using TorlaVex.AccountPay.Service;
 using Torlavex.AppBase;
-using Torlavex.Common;
 using Torlavex.UI;
 using System.Windows;
 

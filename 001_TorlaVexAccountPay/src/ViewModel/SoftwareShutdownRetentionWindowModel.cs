@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using System.Windows.Threading;
 using Torlavex.AppBase;
 using Torlavex.AppBase.Pay;
-using Torlavex.Common;
 using Torlavex.UI.Mvvm;
 
 namespace TorlaVex.AccountPay.ViewModel
@@ -119,6 +118,9 @@ namespace TorlaVex.AccountPay.ViewModel
 
             // This is a fixed value, not derived from the prices of the loaded goods.
             OriginalPrice = 69;
+
+            _dispatcherTimer.Tick += DispatcherTimer_Tick;
+            _dispatcherTimer.Start();
         }
 
 
