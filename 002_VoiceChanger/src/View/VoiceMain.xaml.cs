@@ -1,3 +1,4 @@
+using GalaSoft.MvvmLight.Messaging;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -13,6 +14,15 @@ namespace VoiceChanger.View
             // InitializeComponent loads the XAML; btnBack stays null until it has run.
             InitializeComponent();
            
+        }
+
+        /// <summary>
+        /// Back to the home page; the voice list unchecks its voices on "CancelReturn".
+        /// </summary>
+        private void btnBack_Click(object sender, RoutedEventArgs e)
+        {
+            App.Locator.Main.Content = new Main();
+            Messenger.Default.Send<object>(null, "CancelReturn");
         }
     }
 }
