@@ -30,6 +30,7 @@ namespace VoiceChanger.View
 
             this.MouseDoubleClick += Title_MouseDoubleClick;
             AppManager.Current.Account.UserChanged += Account_UserChanged;
+            Account_UserChanged(this, EventArgs.Empty);
             #region 不显示的板块
             // Only the YYB channel hides the More button and the complaint toggle. Every other
             // channel keeps them visible.
@@ -43,10 +44,15 @@ namespace VoiceChanger.View
 
         private void Title_MouseDoubleClick(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
+            DoubleClickEvent?.Invoke();
         }
 
+        /// <summary>
+        /// Shows the signed-in user's id, or a sign-in prompt when signed out.
+        /// </summary>
         private void Account_UserChanged(object sender,EventArgs e)
         {
+            Logintext.Text = AppManager.Current.Account.IsLogin ? AppManager.Current.Account.User.Id : "登录";
         }
 
         

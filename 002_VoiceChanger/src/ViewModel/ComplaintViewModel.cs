@@ -4,6 +4,7 @@ using HandyControl.Controls;
 using HandyControl.Tools.Extension;
 using Newtonsoft.Json;
 using System;
+using System.Configuration;
 using System.Net.Http;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -100,9 +101,11 @@ namespace VoiceChanger.ViewModel
                         phone = ContactInformation
                     };
 
+                    // The App.config setting FeedbackUrl, as the file holds it now, else the default.
+                    string url = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings["FeedbackUrl"]?.Value ?? "https://feedback.example/Statistics_branch/api/saveComplaints";
                     using (HttpClient http = new HttpClient())
                     using (StringContent content = new StringContent(JsonConvert.SerializeObject(data), Encoding.UTF8, "application/json"))
-                    using (HttpResponseMessage res = await http.PostAsync("https://feedback.example/Statistics_branch/api/saveComplaints", content))
+                    using (HttpResponseMessage res = await http.PostAsync(url, content))
                     {
                         string message = await res.Content.ReadAsStringAsync();
                         // Success is decided by a substring of the raw reply, with the code
@@ -127,6 +130,7 @@ namespace VoiceChanger.ViewModel
 
         private void  Close()
         {
+            CloseAction?.Invoke();
         }
 
         /// <summary>
