@@ -19,6 +19,7 @@ namespace VoiceChanger
         {
             AppManager.Current.AppInfo.Platform = AccountConfig.PackageChannel;
             base.OnStartup(e);
+            new MainWindow().Show();
         }
     }
 }
