@@ -12,7 +12,6 @@ namespace VoiceChanger
             InitializeComponent();
             title.CloseEvent += () => Application.Current.Shutdown();
             title.HideEvent += () => WindowState = WindowState.Minimized;
-            title.MaxEvent += ToggleMaximized;
             title.DoubleClickEvent += ToggleMaximized;
         }
 
