@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
+using System.Windows.Threading;
 using Torlavex.AppBase;
 using Torlavex.AppBase.Pay;
 using Torlavex.Models.App;
@@ -67,6 +69,34 @@ namespace VoiceChanger.Tests
             AppManager.Current.Account.User.IsPermanentVip = true;
 
             Assert.False(new MicrosoftVipViewModel().CanOpen);
+        }
+
+        [Fact]
+        public void ClosedStoreRetentionOfferStopsCountingDown()
+        {
+            int closedUpdates = 0;
+            int openUpdates = 0;
+            // The countdown timer ticks on the thread that first creates the view model, so that
+            // thread runs its dispatcher for a while.
+            var thread = new Thread(() =>
+            {
+                var closed = new MicrosoftCloseRetainWindowModel();
+                closed.PropertyChanged += (sender, e) => closedUpdates++;
+                closed.Dispose();
+                var open = new MicrosoftCloseRetainWindowModel();
+                open.PropertyChanged += (sender, e) => openUpdates++;
+
+                var frame = new DispatcherFrame();
+                var end = new DispatcherTimer { Interval = TimeSpan.FromMilliseconds(300) };
+                end.Tick += (sender, e) => frame.Continue = false;
+                end.Start();
+                Dispatcher.PushFrame(frame);
+            });
+            thread.Start();
+            thread.Join();
+
+            Assert.True(openUpdates > 0);
+            Assert.Equal(0, closedUpdates);
         }
 
         [Theory]

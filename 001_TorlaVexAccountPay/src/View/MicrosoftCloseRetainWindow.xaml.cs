@@ -1,6 +1,7 @@
 using Torlavex.AppBase;
 using Torlavex.UI;
 using Torlavex.AppBase.Pay;
+using System;
 using System.Windows;
 
 namespace TorlaVex.AccountPay.View
@@ -11,11 +12,12 @@ namespace TorlaVex.AccountPay.View
     public partial class MicrosoftCloseRetainWindow : Window
     {
         /// <summary>
-        /// Layout comes entirely from the XAML, and this window has no handlers.
+        /// Layout comes entirely from the XAML. Closing releases the view model's countdown.
         /// </summary>
         public MicrosoftCloseRetainWindow()
         {
             InitializeComponent();
+            Closed += (sender, e) => (DataContext as IDisposable)?.Dispose();
         }
     }
 }

@@ -1,6 +1,7 @@
 using Torlavex.AppBase;
 using Torlavex.UI;
 using Torlavex.AppBase.Pay;
+using System;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -15,6 +16,7 @@ namespace TorlaVex.AccountPay.View
         {
             // Must run first so the named LoginGrid field is assigned before anything uses it.
             InitializeComponent();
+            Closed += (sender, e) => (DataContext as IDisposable)?.Dispose();
         }
     }
 }

@@ -1,6 +1,7 @@
 using Torlavex.AppBase;
 using Torlavex.UI;
 using Torlavex.AppBase.Pay;
+using System;
 using System.Windows;
 
 namespace TorlaVex.AccountPay.View
@@ -13,6 +14,7 @@ namespace TorlaVex.AccountPay.View
         public VipCloseRetentionWindow()
         {
             InitializeComponent();
+            Closed += (sender, e) => (DataContext as IDisposable)?.Dispose();
         }
 
         /// <summary>

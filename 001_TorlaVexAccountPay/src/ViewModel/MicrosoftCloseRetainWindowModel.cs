@@ -10,7 +10,7 @@ namespace TorlaVex.AccountPay.ViewModel
     /// <summary>
     /// Store build close-retention offer: one Store product and a countdown to the end of today.
     /// </summary>
-    public class MicrosoftCloseRetainWindowModel : GoodsWindowVm
+    public class MicrosoftCloseRetainWindowModel : GoodsWindowVm, IDisposable
     {
         /// <summary>
         ///  微软支付
@@ -23,6 +23,11 @@ namespace TorlaVex.AccountPay.ViewModel
         /// </summary>
         private void MicrosoftPay()
         {
+            // With no goods loaded there is nothing to order.
+            if (SelectedGoods == null)
+            {
+                return;
+            }
             AppManager.Current.Payment.OpenPayWindowAsync(
                 new OrderInfo
                 {
@@ -50,9 +55,18 @@ namespace TorlaVex.AccountPay.ViewModel
 
         public MicrosoftCloseRetainWindowModel()
         {
-            // Each new instance adds its own handler to the shared timer.
+            // Each new instance adds its own handler to the shared timer, until Dispose removes it.
             _dispatcherTimer.Tick += DispatcherTimer_Tick;
             _dispatcherTimer.Start();
+        }
+
+        /// <summary>
+        /// Called when the window closes, so the shared timer no longer holds or updates this
+        /// instance.
+        /// </summary>
+        public void Dispose()
+        {
+            _dispatcherTimer.Tick -= DispatcherTimer_Tick;
         }
 
         protected string[] GetItemPriceById()

@@ -20,6 +20,11 @@ namespace TorlaVex.AccountPay.ViewModel
 
         private void MicrosoftPay()
         {
+            // With no goods loaded there is nothing to order.
+            if (SelectedGoods == null)
+            {
+                return;
+            }
             AppManager.Current.Payment.OpenPayWindowAsync(
                 new OrderInfo
                 {

@@ -11,7 +11,7 @@ namespace TorlaVex.AccountPay.ViewModel
     /// <summary>
     /// 软件关闭保留窗口
     /// </summary>
-    public class SoftwareShutdownRetentionWindowModel : GoodsWindowVm
+    public class SoftwareShutdownRetentionWindowModel : GoodsWindowVm, IDisposable
     {
         /// <summary>
         /// Stays null if GetAllPayTypes returns no matching entry.
@@ -121,6 +121,15 @@ namespace TorlaVex.AccountPay.ViewModel
 
             _dispatcherTimer.Tick += DispatcherTimer_Tick;
             _dispatcherTimer.Start();
+        }
+
+        /// <summary>
+        /// Called when the window closes, so the shared timer no longer holds or updates this
+        /// instance.
+        /// </summary>
+        public void Dispose()
+        {
+            _dispatcherTimer.Tick -= DispatcherTimer_Tick;
         }
 
 
