@@ -84,8 +84,8 @@ namespace VoiceChanger.ViewModel
                 return;
             }
 
-            // The post runs on a pool thread. Close runs right away, before any reply arrives. Any
-            // exception is swallowed and no message is shown.
+            // The post runs on a pool thread. Close runs right away, before any reply arrives. A
+            // failed post or reply shows an error message.
             Task.Run(async () => 
             {
                 try
@@ -116,12 +116,13 @@ namespace VoiceChanger.ViewModel
                         }
                         else
                         {
-                            HandyControl.Controls.MessageBox.Success("提交失败！");
+                            HandyControl.Controls.MessageBox.Error("提交失败！");
                         }
                     }
                 }
                 catch (Exception)
                 {
+                    HandyControl.Controls.MessageBox.Error("提交失败！");
                 }
             });
 

@@ -86,7 +86,6 @@ namespace VoiceChanger.ViewModel
 
         public void DeviceChangeAction()
         {
-            int index = 0;
             List<AudioDeviceViewModel> AudioDevices = new List<AudioDeviceViewModel>();
             MMDeviceEnumerator captureDevicesEnum = new MMDeviceEnumerator();
             // DeviceState.All includes disabled and unplugged endpoints as well as active ones.
@@ -106,7 +105,8 @@ namespace VoiceChanger.ViewModel
                             var audioDeviceViewModel = new AudioDeviceViewModel();
                             audioDeviceViewModel.ThisDevice = device;
                             audioDeviceViewModel.Description = device.FriendlyName;
-                            audioDeviceViewModel.Index = index++;
+                            // The WaveIn device number, which CreateWaveInDevice opens.
+                            audioDeviceViewModel.Index = i;
                             AudioDevices.Add(audioDeviceViewModel);
                         }
                     }
@@ -191,12 +191,17 @@ namespace VoiceChanger.ViewModel
             }
             catch (Exception ex)
             {
+                // The caller's catch reports the failure, and no recording or timing starts.
+                captureWriter?.Dispose();
                 captureWriter = null;
                 Stop();
+                throw;
             }
         }
         private void Stop()
         {
+            // Whatever was recording or paused, the next start is a fresh one.
+            recorderState = RecorderState.NotRecording;
             try
             {
                 captureDevice?.StopRecording();
@@ -237,11 +242,13 @@ namespace VoiceChanger.ViewModel
         {
             try
             {
+                var loopbackCapture = new WasapiLoopbackCapture();
                 captureDevice = new WaveInEvent
                 {
                     DeviceNumber = SelectedAudioDevice.Index,
-                    WaveFormat = new WasapiLoopbackCapture().WaveFormat
+                    WaveFormat = loopbackCapture.WaveFormat
                 };
+                loopbackCapture.Dispose();
                 captureDevice.DataAvailable += OnDataAvailable;
                 captureDevice.RecordingStopped += OnRecordingStopped;
             }
@@ -280,12 +287,11 @@ namespace VoiceChanger.ViewModel
 
                     var data = e.Buffer;
                     long result = 0;
-                    for (int i = 0; i < data.Length; i++)
+                    for (int i = 0; i < e.BytesRecorded; i++)
                     {
                         result += data[i] * data[i];
                     }
-                    // The buffer is squared and summed over its whole length but divided by
-                    // BytesRecorded, so a partly filled buffer adds stale bytes to the mean.
+                    // The recorded bytes are squared, summed and divided by their count.
                     // audioValue is computed but never read.
                     var audioValue = Math.Abs((int)((float)result / e.BytesRecorded) / 10000) >> 1;
                     var num = (double)result / (double)e.BytesRecorded;
@@ -315,9 +321,10 @@ namespace VoiceChanger.ViewModel
         {
             try
             {
-                stopwatch = new Stopwatch();
+                // Locals, so the loop of an earlier recording keeps to its own stopwatch and token.
+                var stopwatch = this.stopwatch = new Stopwatch();
                 stopwatch.Start();
-                cancellationToken = new CancellationTokenSource();
+                var cancellationToken = this.cancellationToken = new CancellationTokenSource();
                 // The loop ends on cancellation or after 60 seconds of stopwatch time. Time spent
                 // paused does not count, because the stopwatch is stopped below.
                 while (!cancellationToken.IsCancellationRequested && !(stopwatch.ElapsedMilliseconds >= 60 * 1000))
@@ -379,11 +386,13 @@ namespace VoiceChanger.ViewModel
             {
                 return new RelayCommand(() =>
                 {
+                    // A fresh recording starts once RecordingStopped has released the old writer
+                    // and device.
+                    if (captureDevice != null)
+                    {
+                        captureDevice.RecordingStopped += (sender, e) => StartRecordCommand.Execute(null);
+                    }
                     Stop();
-                    Task.Run(() =>
-                     {
-                         StartAction();
-                     });
                 }, false);
             }
         }
@@ -393,18 +402,15 @@ namespace VoiceChanger.ViewModel
             {
                 return new RelayCommand(() =>
                 {
-                    Stop();
                     // Zero time means no timing tick ran, and no file is deleted in that case.
-                    if (RecordTime != TimeSpan.Zero)
+                    if (RecordTime != TimeSpan.Zero && captureDevice != null)
                     {
-                        Task.Run(() =>
-                        {
-                            // The short wait gives RecordingStopped time to dispose the writer,
-                            // which releases the file so it can be deleted.
-                            Thread.Sleep(100);
-                            File.Delete(Path.Combine(App.Locator.Voice.SaveFolder, captureDeviceFileName));
-                        });
+                        // RecordingStopped disposes the writer, which releases the file so it can
+                        // be deleted.
+                        string fileName = Path.Combine(App.Locator.Voice.SaveFolder, captureDeviceFileName);
+                        captureDevice.RecordingStopped += (sender, e) => Task.Run(() => File.Delete(fileName));
                     }
+                    Stop();
                 }, false);
             }
         }
