@@ -27,7 +27,7 @@ namespace TorlaVex.AccountPay.View
         /// <summary>
         /// The second button only closes this window.
         /// </summary>
-        private void ButtonUserPay_Click_1(object sender, System.Windows.RoutedEventArgs e)
+        private void ButtonClose_Click(object sender, System.Windows.RoutedEventArgs e)
         {
 
             this.Close();

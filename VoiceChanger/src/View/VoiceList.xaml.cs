@@ -61,40 +61,40 @@ namespace VoiceChanger.View
             textlength.Add(text16);
             textlength.Add(text17);
             textlength.Add(text18);
-            sw();
+            AdjustFontSize();
         }
 
         //字体动态调整
-        private void sw()
+        private void AdjustFontSize()
         {
             // The pairwise loop only yields the longest text length. For lengths 3, 7 and 20 the
             // result is 20. With fewer than two blocks it stays 0.
-            int threenum = 0;
+            int longestLength = 0;
             for (int i = 0; i < textlength.Count; i++)
             {
                 for (int j = i + 1; j < textlength.Count; j++)
                 {
                     if (textlength[i].Text.Length > textlength[j].Text.Length)
                     {
-                        threenum = Math.Max(threenum, textlength[i].Text.Length);
+                        longestLength = Math.Max(longestLength, textlength[i].Text.Length);
                     }
                     else
                     {
-                        threenum = Math.Max(threenum, textlength[j].Text.Length);
+                        longestLength = Math.Max(longestLength, textlength[j].Text.Length);
                     }
                 }
             }
             // One size is applied to every block, chosen by the longest text. Longer than 15 gives
             // 8, 5 to 15 gives 9, and 4 or less keeps the XAML size. A longest text of 10 sets all
             // blocks to 9.
-            if (threenum > 15)
+            if (longestLength > 15)
             {
                 for (int i = 0; i < textlength.Count; i++)
                 {
                     textlength[i].FontSize = 8;
                 }
             }
-            if (15 >= threenum && threenum > 4)
+            if (15 >= longestLength && longestLength > 4)
             {
                 for (int i = 0; i < textlength.Count; i++)
                 {

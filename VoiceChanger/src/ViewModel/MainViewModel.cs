@@ -64,8 +64,8 @@ namespace VoiceChanger.ViewModel
             get
             {
                 if (_loginCommand == null)
-                    _loginCommand = new RelayCommand(() => LoginMethond());
-                return (RelayCommand)_loginCommand;
+                    _loginCommand = new RelayCommand(() => LoginMethod());
+                return _loginCommand;
             }
             set
             {
@@ -79,7 +79,7 @@ namespace VoiceChanger.ViewModel
             {
                 if (_complainCommand == null)
                     _complainCommand = new RelayCommand(() => Complain());
-                return (RelayCommand)_complainCommand;
+                return _complainCommand;
             }
             set
             {
@@ -106,7 +106,7 @@ namespace VoiceChanger.ViewModel
         {
             AppManager.Current.OpenDevWindow();
         });
-        public void LoginMethond()
+        public void LoginMethod()
         {
 
         }
