@@ -42,7 +42,7 @@ namespace TorlaVex.AccountPay
         /// <summary>
         /// Vip界面
         /// </summary>
-        public void ShowVipView(string source="Default",string owener= "Main")
+        public void ShowVipView(string source="Default",string owner= "Main")
         {
             // Microsoft Store builds use their own window and view model; every other platform
             // shares the general VIP window. Neither window is given an owner.

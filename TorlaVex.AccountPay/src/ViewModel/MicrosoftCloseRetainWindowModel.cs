@@ -69,7 +69,7 @@ namespace TorlaVex.AccountPay.ViewModel
             _dispatcherTimer.Tick -= DispatcherTimer_Tick;
         }
 
-        protected string[] GetItemPriceById()
+        protected string[] GetGoodsIds()
         {
             return new string[]
             {
@@ -82,7 +82,7 @@ namespace TorlaVex.AccountPay.ViewModel
             IsGoodsLoading = true;
             try
             {
-                var ids = GetItemPriceById();
+                var ids = GetGoodsIds();
                 var goods = await AppManager.Current.Payment.GetGoodsByIdsAsync(ids);
                 // Highest price first, so FirstOrDefault below selects it. With no goods,
                 // SelectedGoods becomes null.
@@ -133,21 +133,21 @@ namespace TorlaVex.AccountPay.ViewModel
 
         private void DispatcherTimer_Tick(object sender, EventArgs e)
         {
-            CaculateTime();
+            CalculateTime();
         }
-        private void CaculateTime()
+        private void CalculateTime()
         {
             // The target is 23:59:59 today, not midnight, so the difference stays under one day
             // and Days is 0.
             var end = DateTime.Today.Add(new TimeSpan(23, 59, 59));
             var now = DateTime.Now;
-            var cha = end - now;
+            var remaining = end - now;
 
-            var days = cha.Days;
-            var hours = cha.Hours;
-            var minutes = cha.Minutes;
-            var seconds = cha.Seconds;
-            var ms = cha.Milliseconds;
+            var days = remaining.Days;
+            var hours = remaining.Hours;
+            var minutes = remaining.Minutes;
+            var seconds = remaining.Seconds;
+            var ms = remaining.Milliseconds;
 
             //处理跨天逻辑
             if (days < 2)

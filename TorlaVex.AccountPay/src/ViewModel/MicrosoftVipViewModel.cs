@@ -44,7 +44,7 @@ namespace TorlaVex.AccountPay.ViewModel
         //如果是终身VIP会员，此界面不显示
         public override bool CanOpen => AppManager.Current.Account.User.IsPermanentVip == false;
 
-        protected string[] GetItemPriceById()
+        protected string[] GetGoodsIds()
         {
             // The listing order does not matter, because LoadGoodsAsync sorts the goods again by
             // price.
@@ -61,7 +61,7 @@ namespace TorlaVex.AccountPay.ViewModel
             IsGoodsLoading = true;
             try
             {
-                var ids = GetItemPriceById();
+                var ids = GetGoodsIds();
                 var goods = await AppManager.Current.Payment.GetGoodsByIdsAsync(ids);
                 // Highest price first, and that item becomes the default selection.
                 goods = goods.OrderByDescending(p => p.Price).ToArray();

@@ -245,21 +245,21 @@ namespace TorlaVex.AccountPay.ViewModel
 
         private void DispatcherTimer_Tick(object sender, EventArgs e)
         {
-            CaculateTime();
+            CalculateTime();
         }
-        private void CaculateTime()
+        private void CalculateTime()
         {
             // The target is 23:59:59 today, so Days stays 0. For example, at 09:00:00.000 the
             // difference is 14:59:59.000, shown as "14", "59", "59", "000".
             var end = DateTime.Today.Add(new TimeSpan(23, 59, 59));
             var now = DateTime.Now;
-            var cha = end - now;
+            var remaining = end - now;
 
-            var days = cha.Days;
-            var hours = cha.Hours;
-            var minutes = cha.Minutes;
-            var seconds = cha.Seconds;
-            var ms = cha.Milliseconds;
+            var days = remaining.Days;
+            var hours = remaining.Hours;
+            var minutes = remaining.Minutes;
+            var seconds = remaining.Seconds;
+            var ms = remaining.Milliseconds;
 
             //处理跨天逻辑
             if (days < 2)
