@@ -207,7 +207,7 @@ namespace VoiceChanger.ViewModel
                 captureDevice?.StopRecording();
                 // Cancelling ends the StartAction loop. RecordingStopped then disposes the writer
                 // and the device.
-                cancellationToken?.Cancel();
+                cancellationTokenSource?.Cancel();
             }
             catch (Exception ex)
             {
@@ -224,7 +224,7 @@ namespace VoiceChanger.ViewModel
         WaveFileWriter speakerWriter = null;
         public string captureDeviceFileName;
         IWaveIn captureDevice;
-        private CancellationTokenSource cancellationToken;
+        private CancellationTokenSource cancellationTokenSource;
         Stopwatch stopwatch;
         /// <summary>
         /// 生成wav文件名
@@ -292,9 +292,7 @@ namespace VoiceChanger.ViewModel
                         result += data[i] * data[i];
                     }
                     // The recorded bytes are squared, summed and divided by their count.
-                    // audioValue is computed but never read.
-                    var audioValue = Math.Abs((int)((float)result / e.BytesRecorded) / 10000) >> 1;
-                    var num = (double)result / (double)e.BytesRecorded;
+                    var num = (double)result / e.BytesRecorded;
                     // Mean of squared byte values turned into decibels: a mean of 100000 gives 10
                     // * log10(100000) = 50 dB, above the 43 dB threshold, so a voice is shown. A
                     // mean of 0 gives negative infinity, which stays below the threshold.
@@ -324,10 +322,10 @@ namespace VoiceChanger.ViewModel
                 // Locals, so the loop of an earlier recording keeps to its own stopwatch and token.
                 var stopwatch = this.stopwatch = new Stopwatch();
                 stopwatch.Start();
-                var cancellationToken = this.cancellationToken = new CancellationTokenSource();
+                var cancellationTokenSource = this.cancellationTokenSource = new CancellationTokenSource();
                 // The loop ends on cancellation or after 60 seconds of stopwatch time. Time spent
                 // paused does not count, because the stopwatch is stopped below.
-                while (!cancellationToken.IsCancellationRequested && !(stopwatch.ElapsedMilliseconds >= 60 * 1000))
+                while (!cancellationTokenSource.IsCancellationRequested && !(stopwatch.ElapsedMilliseconds >= 60 * 1000))
                 {
                     // PauseRecord is true only while recording, so this flag and not recorderState
                     // decides whether time is counted.
